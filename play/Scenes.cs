@@ -95,7 +95,7 @@ static class Scenes {
 		bat.wiggleSoftness = 0.3f;
 		Stage (-8, "...c2c4c..S", "...........");
 		var generator = Make ("Platform Generator", -8, 0).AddComponent<PlatformGeneratorScript> ();
-		generator.stages = new[] { Engine.KeepOut (Stage (0, "..W....cc.S", "c.....S....")), Engine.KeepOut (Stage (0, "...2c.W....", "....S...4c.")) };
+		generator.stages = new[] { Engine.KeepOut (Stage (0, "..W....cc.S", "c2..4.S....")), Engine.KeepOut (Stage (0, "....c.W....", "..2.S...4c.")) };
 		generator.width = new[] { 11f, 11f };
 		generator.generationPoint = generationPoint.transform;
 	}

@@ -49,7 +49,6 @@ namespace UnityEngine {
 		public static void Frame (KeyCode? key = null)
 		{
 			frame++;
-			Time.deltaTime = 0.02f * Time.timeScale;
 			Time.now = Math.Round (Time.now + Time.deltaTime, 6);
 			Time.sinceLoad = Math.Round (Time.sinceLoad + Time.deltaTime, 6);
 			foreach (var s in Scripts ().Where (s => !s.started)) {

@@ -10,7 +10,7 @@ namespace UnityEngine {
 	public static class Time {
 		internal static double now, sinceLoad;
 		public static float timeScale = 1;
-		public static float deltaTime { get; internal set; }
+		public static float deltaTime => 0.02f * timeScale;
 		public static float time => (float)now;
 		public static float timeSinceLevelLoad => (float)sinceLoad;
 	}
