@@ -54,7 +54,7 @@ namespace UnityEngine {
 		public string name;
 		public string tag = "Untagged";
 		public int layer;
-		public bool activeSelf = true;
+		internal bool activeSelf = true;
 		public Transform transform;
 		internal bool destroyed;
 		internal readonly List<Component> components = new List<Component> ();

@@ -13,11 +13,10 @@ namespace UnityEngine {
 	}
 
 	public class BoxCollider2D : Collider2D {
-		public Vector2 offset;
 		public Vector2 size = new Vector2 (1, 1);
 		public bool isTrigger;
-		internal Vector2 min => new Vector2 (transform.position.x + offset.x - size.x / 2, transform.position.y + offset.y - size.y / 2);
-		internal Vector2 max => new Vector2 (transform.position.x + offset.x + size.x / 2, transform.position.y + offset.y + size.y / 2);
+		internal Vector2 min => new Vector2 (transform.position.x - size.x / 2, transform.position.y - size.y / 2);
+		internal Vector2 max => new Vector2 (transform.position.x + size.x / 2, transform.position.y + size.y / 2);
 		internal bool Overlaps (BoxCollider2D other) => min.x < other.max.x && other.min.x < max.x && min.y < other.max.y && other.min.y < max.y;
 		/// <summary>
 		/// Where along the ray the box begins, or -1 for a miss; 0 from inside.

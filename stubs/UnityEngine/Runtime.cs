@@ -91,7 +91,7 @@ namespace UnityEngine {
 	}
 
 	public static class GUI {
-		public static Color color = Color.white;
+		public static Color color = new Color (1, 1, 1, 1);
 		public static int depth;
 		/// <summary>
 		/// The alpha of the last overlay drawn.
