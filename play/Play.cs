@@ -22,7 +22,6 @@ public static class Play {
 	/// </summary>
 	public static void Run (TextReader input, string file)
 	{
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		PlayerPrefs.Load (file);
 		Begin ("Menu");
 		Console.WriteLine (Screen ());
@@ -34,6 +33,7 @@ public static class Play {
 	}
 	public static void Begin (string scene)
 	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Time.timeScale = 1;
 		Application.hasQuit = false;
 		Engine.build = Scenes.Build;
