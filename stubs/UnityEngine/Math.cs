@@ -50,14 +50,12 @@ namespace UnityEngine {
 		public static Color green => new Color (0, 1, 0, 1);
 	}
 
+	/// <summary>
+	/// Nothing reads where an overlay is drawn: it covers the screen.
+	/// </summary>
 	public struct Rect {
-		public float x, y, width, height;
 		public Rect (float x, float y, float width, float height)
 		{
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
 		}
 	}
 

@@ -44,7 +44,7 @@ namespace UnityEngine {
 				copy.components.Add (clone);
 				map [c] = clone;
 			}
-			foreach (var child in original.transform.children.ToList ())
+			foreach (var child in original.transform.children)
 				Copy (child.gameObject, copy.transform, map);
 			return copy;
 		}
