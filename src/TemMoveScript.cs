@@ -92,11 +92,10 @@ public class TemMoveScript : MonoBehaviour {
 
             // Distances are rounded to the nearest 0.5, e.g. 0.24 becomes 0 and 0.26 becomes 0.5,
             // which is what lets collisionDistance reach exactly zero.
-            rightDis = Mathf.Round(checkRayRight.distance * 2) / 2;
-            leftDis = Mathf.Round(checkRayLeft.distance * 2) / 2;
-            midDis = Mathf.Round(checkRayMid.distance * 2) / 2;
-            // A ray that hits nothing reports distance 0, so a missing ground under any ray also
-            // reads as grounded.
+            rightDis = checkRayRight.collider != null ? Mathf.Round(checkRayRight.distance * 2) / 2 : float.MaxValue;
+            leftDis = checkRayLeft.collider != null ? Mathf.Round(checkRayLeft.distance * 2) / 2 : float.MaxValue;
+            midDis = checkRayMid.collider != null ? Mathf.Round(checkRayMid.distance * 2) / 2 : float.MaxValue;
+            // A ray that hits nothing reports distance 0, so a miss counts as no ground at all.
             collisionDistance = Mathf.Min(leftDis, rightDis, midDis);
 
             // Fall by gravity while there is room, otherwise snap by the remaining gap so the
@@ -118,6 +117,8 @@ public class TemMoveScript : MonoBehaviour {
     IEnumerator Flip() {
         // Gravity flips immediately; the sound follows after a short delay.
         normalGravity = !normalGravity;
+        // Not grounded on the new side until the next physics step measures it.
+        collisionDistance = float.MaxValue;
         yield return new WaitForSeconds(0.02f);
         audioSource.PlayOneShot(jumpSound, 1f);
         flipDistance = collisionDistance / 2;

@@ -33,7 +33,7 @@ public class WiggleScript : MonoBehaviour {
 
         if(faceDirection) {
             // Facing follows the sign of horizontal velocity.
-            transform.localScale = new Vector2(Mathf.Sign(xV), transform.localScale.y);
+            transform.localScale = new Vector3(Mathf.Sign(xV) * Mathf.Abs(transform.localScale.x), transform.localScale.y, transform.localScale.z);
         }
     }
 

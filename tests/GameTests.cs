@@ -13,6 +13,8 @@ public class GameTests : SceneTest {
 		Play.Begin ("Game");
 		Body.inviFrames = 100000;
 		var bat = GameObject.Find ("Bat").transform;
+		bat.GetComponent<WiggleScript> ().faceDirection = true;
+		bat.localScale = new Vector3 (2, 2, 1);
 		Do ("wait 0.5");
 		Assert.Equal (5.89f, CameraX, 2);
 		var start = Runner.position.x;
@@ -26,6 +28,7 @@ public class GameTests : SceneTest {
 		Assert.Equal ((CameraX - 7) * 0.5f, GameObject.Find ("Hills").transform.position.x, 3);
 		Assert.Equal (CameraX * 0.1f, Find<SpriteRenderer> ("Sky").material.mainTextureOffset.x, 3);
 		Assert.True (bat.position.x != 3 && Mathf.Abs (bat.position.x - 3) < 1 && Mathf.Abs (bat.position.y - 1) < 1);
+		Assert.True (Mathf.Abs (bat.localScale.x) == 2 && bat.localScale.z == 1);
 		var stages = Engine.scene.Where (o => o.name == "Stage").Select (o => o.transform.position.x).ToList ();
 		Assert.True (stages.Min () > CameraX - 20 && stages.Max () > CameraX + 8);
 		Assert.True (PlayerPrefs.GetInt ("Coins") > 11);
@@ -41,6 +44,27 @@ public class GameTests : SceneTest {
 		Assert.True (Runner.position.y > 0 && Runner.localScale.y == -1);
 		Do ("wait 0.3");
 		Assert.True (Runner.position.y < 0 && Runner.localScale.y == 1);
+	}
+
+	[Fact]
+	public void APressOnLandingFlipsAndLeavesTheQueuedOneForTheNextLanding ()
+	{
+		Play.Begin ("Tutorial");
+		Do ("space", "wait 0.04", "click", "wait 0.14");
+		Assert.Equal (2, Runner.position.y);
+		Do ("space", "wait 0.1");
+		Assert.True (Runner.position.y < 2);
+		Do ("wait 0.4");
+		Assert.Equal (2.5f, Runner.position.y);
+	}
+
+	[Fact]
+	public void RunnerFallsBesideAFloorEdge ()
+	{
+		Play.Begin ("Tutorial");
+		Runner.position = new Vector3 (49.8f, 0, 0);
+		Do ("wait 0.2");
+		Assert.Equal (-2.5f, Runner.position.y);
 	}
 
 	[Fact]
