@@ -119,7 +119,7 @@ public class TemInteractScript : MonoBehaviour {
 			rb2d.angularVelocity = -1080;
 			// Reaching a new highscore takes the highscore scene route instead of setting dead, so
 			// Die's menu load does not run.
-			if (Mathf.Abs(Time.timeSinceLevelLoad) > PlayerPrefs.GetInt ("HighScore")) {
+			if ((int)Mathf.Abs(Time.timeSinceLevelLoad) > PlayerPrefs.GetInt ("HighScore")) {
 				PlayerPrefs.SetInt ("HighScore", (int)Mathf.Abs (Time.timeSinceLevelLoad));
 				guiObject.GetComponent<GuiScript> ().NewHighscore ();
 			} else {

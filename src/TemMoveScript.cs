@@ -100,7 +100,7 @@ public class TemMoveScript : MonoBehaviour {
 
             // Fall by gravity while there is room, otherwise snap by the remaining gap so the
             // character never passes through the ground.
-            if(moveDistance < collisionDistance) {
+            if(gravity < collisionDistance) {
                 moveDistance = gravity;
             } else {
                 moveDistance = collisionDistance;
