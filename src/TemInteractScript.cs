@@ -19,8 +19,8 @@ public class TemInteractScript : MonoBehaviour {
 	public AudioSource BGMSource;
 	public float inviFrames;
 	public LayerMask groundMask;
-	RaycastHit2D checkRayUp;
 	RaycastHit2D checkRayDown;
+	RaycastHit2D checkRayUp;
 	float checkDistance;
 	public float time;
 	public int adMax;
@@ -52,13 +52,13 @@ public class TemInteractScript : MonoBehaviour {
 		time = Time.timeSinceLevelLoad;
 		// Two rightward rays 0.3 below and above the mover; both hitting ground within 0.5 means a
 		// wall ahead.
-		checkRayUp = Physics2D.Raycast (new Vector2 (mover.GetComponent<TemMoveScript> ().transform.position.x+0.25f,
+		checkRayDown = Physics2D.Raycast (new Vector2 (mover.GetComponent<TemMoveScript> ().transform.position.x+0.25f,
 			mover.GetComponent<TemMoveScript> ().transform.position.y - 0.3f),
 			Vector2.right, 100f, groundMask);
 		Debug.DrawRay (new Vector2 (mover.GetComponent<TemMoveScript> ().transform.position.x + 0.25f,
 			mover.GetComponent<TemMoveScript> ().transform.position.y - 0.3f),
 			Vector2.right, Color.red);
-		checkRayDown = Physics2D.Raycast (new Vector2 (mover.GetComponent<TemMoveScript> ().transform.position.x+0.25f,
+		checkRayUp = Physics2D.Raycast (new Vector2 (mover.GetComponent<TemMoveScript> ().transform.position.x+0.25f,
 			mover.GetComponent<TemMoveScript> ().transform.position.y + 0.3f),
 			Vector2.right, 100f, groundMask);
 		Debug.DrawRay (new Vector2 (mover.GetComponent<TemMoveScript> ().transform.position.x + 0.25f,
@@ -66,9 +66,9 @@ public class TemInteractScript : MonoBehaviour {
 			Vector2.right, Color.red);
 		// A ray that hits nothing has distance 0, so the collider checks below are needed to avoid
 		// false deaths.
-		checkDistance = Mathf.Min (checkRayUp.distance, checkRayDown.distance);
-		if (checkDistance < 0.5 && checkRayUp.collider != null 
-			&& checkRayDown.collider != null && !isDead) {
+		checkDistance = Mathf.Min (checkRayDown.distance, checkRayUp.distance);
+		if (checkDistance < 0.5 && checkRayDown.collider != null 
+			&& checkRayUp.collider != null && !isDead) {
 			Die ();
 		}
 		// Die does nothing while inviFrames is above zero.
